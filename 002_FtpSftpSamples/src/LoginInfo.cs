@@ -736,7 +736,8 @@ namespace FtpSftpSamples
             // as the matching properties.
             Util.SaveProperty("SearchPattern", _searchPattern);
 
-            Util.SaveProperty("Recursive", _recursive);
+            // Recursive is stored as a flag, the form LoadConfig reads back.
+            Util.SaveProperty("Recursive", _recursive == RecursionMode.Recursive);
 
             Util.SaveProperty("CreateEmptyDir", _uploadEmptyDir);
 
@@ -817,8 +818,7 @@ namespace FtpSftpSamples
             info.SearchPattern = (string)Util.GetProperty("SearchPattern", "*.*");
 
             // Only a stored value whose text is exactly "True" gives RecursionMode.Recursive. Any
-            // other value, including an enum name, gives TopFolder, so the form written for
-            // "Recursive" in SaveConfig decides what comes back.
+            // other value gives TopFolder; SaveConfig stores the setting as that flag.
             info.Recursive = (Util.GetProperty("Recursive", "True").ToString() == "True" ? RecursionMode.Recursive : RecursionMode.TopFolder);
 
             info.CreateEmptyDir = (Util.GetProperty("CreateEmptyDir", "True").ToString() == "True");
