@@ -173,7 +173,7 @@ namespace ComponentPro.Samples
         private static void ListDirectory(Ftp ftp)
         {
             // Returns the list of files and directories of the current path.
-            FtpFileInfoCollection list = (FtpFileInfoCollection)ftp.ListDirectory();
+            FtpFileInfoCollection list = ftp.ListDirectory();
             // Display the list of files and subdirectories
             foreach (FtpFileInfo item in list)
             {
