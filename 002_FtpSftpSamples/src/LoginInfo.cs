@@ -36,7 +36,7 @@ namespace FtpSftpSamples
 
         private bool _pasvMode;
 
-        private bool _encoding;
+        private bool _utf8Encoding;
 
         private string _searchPattern;
 
@@ -275,7 +275,7 @@ namespace FtpSftpSamples
 
             {
 
-                return _encoding;
+                return _utf8Encoding;
 
             }
 
@@ -283,7 +283,7 @@ namespace FtpSftpSamples
 
             {
 
-                _encoding = value;
+                _utf8Encoding = value;
 
             }
 
